@@ -35,6 +35,14 @@ public abstract class GameTest : IDisposable
         Input.Release(key);
     }
 
+    /// <summary>Holds the stick on one axis for one frame.</summary>
+    protected static void Stick(string axis, float value)
+    {
+        Input.SetAxis(axis, value);
+        Engine.Step();
+        Input.SetAxis(axis, 0);
+    }
+
     protected static void Seconds(float seconds) => Engine.Step((int)Math.Ceiling(seconds / Engine.FrameTime));
 
     /// <summary>The scene's SE player; Cue reads the last cue it was given.</summary>
