@@ -50,6 +50,38 @@ public abstract class GameTest : IDisposable
     protected static CriAtomSource Source(Component sound) => sound.GetComponent<CriAtomSource>();
     protected static string Cue(Component sound) => Source(sound).cueName;
 
+    /// <summary>How many live objects bear this name.</summary>
+    protected static int Count(string name) => System.Linq.Enumerable.Count(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == name);
+
+    /// <summary>A prefab on the "Bullet" layer with a Rigidbody2D, as the player's shots are.</summary>
+    protected static GameObject BulletPrefab(string name)
+    {
+        var bullet = Engine.Prefab(new GameObject(name) { layer = LayerMask.NameToLayer("Bullet") });
+        bullet.AddComponent<Rigidbody2D>();
+        return bullet;
+    }
+
+    /// <summary>The player as its scene holds it, beside the Main Camera: PlayerController with its Animator, Rigidbody2D,
+    /// scissors child, shoot position, Hunbari gauge, score, sound and shot prefabs.</summary>
+    protected static PlayerController Player(ADXSESound se, TearmarineScore score)
+    {
+        Make("Main Camera", "MainCamera", typeof(Camera));
+        var player = Make("player", "Player", typeof(CircleCollider2D), typeof(Rigidbody2D), typeof(Animator));
+        var scissors = Make("Scissors");
+        scissors.transform.SetParent(player.transform);
+        var controller = player.AddComponent<PlayerController>();
+        controller.anim = player.GetComponent<Animator>();
+        controller.shootPos = Make("ShootPos").transform;
+        controller.shootPos.SetParent(scissors.transform);
+        controller.bullet = BulletPrefab("Bullet");
+        controller.stopShootBullet = BulletPrefab("ChargeBullet");
+        controller.Laserbullet = BulletPrefab("Laser");
+        controller.Hunbari = Make("Hunbari", "Untagged", typeof(Image));
+        Set(controller, "Score", score);
+        Set(controller, "SE_sound", se);
+        return controller;
+    }
+
     /// <summary>A Canvas with TearmarineScore, its Slider and Text.</summary>
     protected static TearmarineScore Score(ADXSESound se)
     {
