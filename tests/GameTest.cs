@@ -82,6 +82,31 @@ public abstract class GameTest : IDisposable
         return controller;
     }
 
+    /// <summary>The HUD canvas with HpManager: heart prefabs, both panels, the icons, its Animator and five ShakeBars.</summary>
+    protected static HpManager Hearts(ADXSESound se)
+    {
+        var hearts = Make("Canvas", "Canvas", typeof(Canvas), typeof(Animator)).AddComponent<HpManager>();
+        hearts.hpOnPfb = Engine.Prefab(new GameObject("HpOn", typeof(RectTransform)));
+        hearts.hpOffPfb = Engine.Prefab(new GameObject("HpOff", typeof(RectTransform)));
+        hearts.hpOnPanel = Make("HpOnPanel");
+        hearts.hpOffPanel = Make("HpOffPanel");
+        hearts.Icon = Make("Icon");
+        hearts.DamageIcon = Make("DamageIcon");
+        for (int i = 0; i < hearts.shakeBars.Length; i++) hearts.shakeBars[i] = Make("HpBar" + i).AddComponent<ShakeBar>();
+        Set(hearts, "SE_sound", se);
+        return hearts;
+    }
+
+    /// <summary>PlayerHp on the player, with its Animator and the HUD canvas.</summary>
+    protected static PlayerHp Health(ADXSESound se, HpManager hearts, GameObject player)
+    {
+        var health = player.AddComponent<PlayerHp>();
+        health.canvas = hearts.GetComponent<Canvas>();
+        health.anim = player.GetComponent<Animator>() ?? player.AddComponent<Animator>();
+        Set(health, "SE_sound", se);
+        return health;
+    }
+
     /// <summary>A Canvas with TearmarineScore, its Slider and Text.</summary>
     protected static TearmarineScore Score(ADXSESound se)
     {
