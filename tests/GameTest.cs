@@ -50,6 +50,18 @@ public abstract class GameTest : IDisposable
     protected static CriAtomSource Source(Component sound) => sound.GetComponent<CriAtomSource>();
     protected static string Cue(Component sound) => Source(sound).cueName;
 
+    /// <summary>Seeds Random so that the game's next Random.Range(0, 101) gives this roll.</summary>
+    protected static void NextRoll(int roll)
+    {
+        for (int seed = 0; ; seed++)
+        {
+            UnityEngine.Random.InitState(seed);
+            if (UnityEngine.Random.Range(0, 101) != roll) continue;
+            UnityEngine.Random.InitState(seed);
+            return;
+        }
+    }
+
     /// <summary>How many live objects bear this name.</summary>
     protected static int Count(string name) => System.Linq.Enumerable.Count(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == name);
 

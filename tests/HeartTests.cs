@@ -3,13 +3,15 @@ using Xunit;
 
 public class HeartTests : GameTest
 {
-    readonly ADXSESound se = Sound();
+    readonly ADXSESound se;
     readonly HpManager hearts;
     readonly PlayerHp health;
-    readonly GameObject attack = Make("Attack", "EnemyAttackArea", typeof(BoxCollider2D));
+    readonly GameObject attack;
 
     public HeartTests()
     {
+        se = Sound();
+        attack = Make("Attack", "EnemyAttackArea", typeof(BoxCollider2D));
         hearts = Hearts(se);
         health = Health(se, hearts, Make("player", "Player", typeof(CircleCollider2D)));
         Engine.Step();

@@ -4,13 +4,14 @@ using Xunit;
 
 public class PlayerTests : GameTest
 {
-    readonly ADXSESound se = Sound();
+    readonly ADXSESound se;
     readonly TearmarineScore score;
     readonly PlayerController player;
     Transform Scissors => player.transform.GetChild(0);
 
     public PlayerTests()
     {
+        se = Sound();
         score = Score(se);
         player = Player(se, score);
         player.stopShootTime = 2;
