@@ -94,10 +94,10 @@ public abstract class GameTest : IDisposable
         return controller;
     }
 
-    /// <summary>The HUD canvas with HpManager: heart prefabs, both panels, the icons, its Animator and five ShakeBars.</summary>
-    protected static HpManager Hearts(ADXSESound se)
+    /// <summary>HpManager on the HUD canvas: heart prefabs, both panels, the icons, its Animator and five ShakeBars.</summary>
+    protected static HpManager Hearts(ADXSESound se, Component canvas)
     {
-        var hearts = Make("Canvas", "Canvas", typeof(Canvas), typeof(Animator)).AddComponent<HpManager>();
+        var hearts = canvas.gameObject.AddComponent<HpManager>();
         hearts.hpOnPfb = Engine.Prefab(new GameObject("HpOn", typeof(RectTransform)));
         hearts.hpOffPfb = Engine.Prefab(new GameObject("HpOff", typeof(RectTransform)));
         hearts.hpOnPanel = Make("HpOnPanel");
@@ -127,5 +127,17 @@ public abstract class GameTest : IDisposable
         score.Score_Obj = Make("Text", "Untagged", typeof(Text));
         Set(score, "SE_sound", se);
         return score;
+    }
+
+    /// <summary>A stage's HUD and player: the Canvas with TearmarineScore, HpManager and Medal, and
+    /// the player with PlayerController and PlayerHp.</summary>
+    protected static Medal Stage(ADXSESound se)
+    {
+        var score = Score(se);
+        var hearts = Hearts(se, score);
+        var medal = score.gameObject.AddComponent<Medal>();
+        medal.playerController = Player(se, score);
+        medal.playerHp = Health(se, hearts, medal.playerController.gameObject);
+        return medal;
     }
 }

@@ -12,7 +12,7 @@ public class HeartTests : GameTest
     {
         se = Sound();
         attack = Make("Attack", "EnemyAttackArea", typeof(BoxCollider2D));
-        hearts = Hearts(se);
+        hearts = Hearts(se, Make("Canvas", "Canvas", typeof(Canvas), typeof(Animator)).transform);
         health = Health(se, hearts, Make("player", "Player", typeof(CircleCollider2D)));
         Engine.Step();
     }
