@@ -24,31 +24,6 @@ public class BossTests : GameTest
         return shot;
     }
 
-    static CriAtomSource Music(string name, float volume = 1)
-    {
-        var music = Make(name).AddComponent<CriAtomSource>();
-        music.volume = volume;
-        music.Play();
-        return music;
-    }
-
-    /// <summary>The stage music stopped, and stays stopped when played again: it was stopped once.</summary>
-    static void StoppedOnce(CriAtomSource music)
-    {
-        Assert.Equal(CriAtomSource.Status.Stop, music.status);
-        music.Play();
-        Engine.Step();
-        Assert.Equal(CriAtomSource.Status.Playing, music.status);
-    }
-
-    static void PlayedOnce(CriAtomSource jingle)
-    {
-        Assert.Equal(CriAtomSource.Status.Playing, jingle.status);
-        jingle.Stop();
-        Engine.Step();
-        Assert.Equal(CriAtomSource.Status.Stop, jingle.status);
-    }
-
     [Fact]
     public void Stage1BossTakesHitsOutsideItsInvincibilityAndClearsTheStage()
     {

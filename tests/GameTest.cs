@@ -140,4 +140,30 @@ public abstract class GameTest : IDisposable
         medal.playerHp = Health(se, hearts, medal.playerController.gameObject);
         return medal;
     }
+
+    /// <summary>A music source, playing as the scene starts it.</summary>
+    protected static CriAtomSource Music(string name, float volume = 1)
+    {
+        var music = Make(name).AddComponent<CriAtomSource>();
+        music.volume = volume;
+        music.Play();
+        return music;
+    }
+
+    /// <summary>The stage music stopped, and stays stopped when played again: it was stopped once.</summary>
+    protected static void StoppedOnce(CriAtomSource music)
+    {
+        Assert.Equal(CriAtomSource.Status.Stop, music.status);
+        music.Play();
+        Engine.Step();
+        Assert.Equal(CriAtomSource.Status.Playing, music.status);
+    }
+
+    protected static void PlayedOnce(CriAtomSource jingle)
+    {
+        Assert.Equal(CriAtomSource.Status.Playing, jingle.status);
+        jingle.Stop();
+        Engine.Step();
+        Assert.Equal(CriAtomSource.Status.Stop, jingle.status);
+    }
 }
