@@ -257,7 +257,7 @@ public class PauseMenu : MonoBehaviour
             }
         }
 
-        // Both switches run, so the slider selection, done second, wins while the submenu is open.
+        // The slider selection runs only while the submenu is open, and there it wins.
         switch (buttonNum)
         {
             case 0:
@@ -285,6 +285,7 @@ public class PauseMenu : MonoBehaviour
                 break;
         }
 
+        if (MusicTrue)
         switch (MbuttonNum)
         {
             case 0:
