@@ -25,7 +25,15 @@ public class AlfredSecond : MonoBehaviour
 
     void Update ()
     {
-
+        if (Delay)
+        {
+            Damagetime += Time.deltaTime;
+        }
+        if (Damagetime >= 0.1)
+        {
+            Delay = false;
+            Damagetime = 0;
+        }
     }
 
     void OnCollisionEnter2D(Collision2D collision)
@@ -41,17 +49,6 @@ public class AlfredSecond : MonoBehaviour
             {
                 SESound.Play("EnemyDamage");
                 Delay = true;
-            }
-            // This timer only advances during a collision, by one frame's delta, so Delay can stay
-            // set across many hits and mute the sound.
-            if (Delay)
-            {
-                Damagetime += Time.deltaTime;
-            }
-            if (Damagetime >= 0.1)
-            {
-                Delay = false;
-                Damagetime = 0;
             }
         }
 

@@ -277,8 +277,11 @@ public class BossTests : GameTest
         NextRoll(11);
         Hit(second, "Bullet");
         Assert.Equal(0, Count("Recovery(Clone)") + Count("Arcmarine(Clone)"));
+        Source(se).cueName = null;
+        Seconds(0.2f);
         NextRoll(10);
         Hit(second, "Bullet");
+        Assert.Equal("EnemyDamage", Cue(se));
         Assert.Equal(1, Count("Recovery(Clone)") + Count("Arcmarine(Clone)"));
         Hit(second, "ChargeBullet", "OnTriggerEnter2D");
         Hit(second, "ChargeBullet");
