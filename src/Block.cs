@@ -43,21 +43,19 @@ public class Block : MonoBehaviour
 
             SE_sound.Play("BlockHit");
         }
-        // Integer division: with blockHP 3, blockHP/4 is 0, so every threshold is 0 and any HP
-        // above zero goes to the first branch.
-        if (blockHP / 4 * 3 < blockHPNow)
+        if (blockHP / 4f * 3 < blockHPNow)
         {
             anim.SetFloat("Speed", 1f); //animation再生
             anim.SetBool("Reset", true);
         }
-        else if (blockHP / 4 * 2 < blockHPNow)
+        else if (blockHP / 4f * 2 < blockHPNow)
         {
             anim.SetBool("Reset", false);
             anim.SetBool("Broken", true);
             anim.SetFloat("Speed2", 1.0f);
             
         }
-        else if (blockHP / 4 < blockHPNow)
+        else if (blockHP / 4f < blockHPNow)
         {
             anim.SetFloat("Speed3", 1f);
             anim.SetBool("Finish", true);

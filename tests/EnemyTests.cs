@@ -187,21 +187,20 @@ public class EnemyTests : GameTest
     public void BlockBreaksInStagesAndLaserGimmicksTakeChargeShots()
     {
         var block = Make("Block", "Untagged", typeof(BoxCollider2D), typeof(Animator)).AddComponent<Block>();
-        block.blockHP = 8;
         Set(block, "SE_sound", se);
         Set(block, "effectObject", Engine.Prefab(new GameObject("Rubble")));
         var anim = block.GetComponent<Animator>();
         var shot = Shot();
         Engine.Step();
         void Hits(int n) { for (int i = 0; i < n; i++) Engine.Contact("OnTriggerEnter2D", block.gameObject, shot); }
+        Engine.Contact("OnTriggerEnter2D", block.gameObject, Make("Enemy", "Untagged", typeof(BoxCollider2D)));
+        Assert.True(anim.GetBool("Reset"));
         Hits(1);
         Assert.Equal("BlockHit", Cue(se));
-        Assert.True(anim.GetBool("Reset"));
-        Hits(2);
         Assert.True(anim.GetBool("Broken") && !anim.GetBool("Reset"));
-        Hits(2);
+        Hits(1);
         Assert.True(anim.GetBool("Finish"));
-        Hits(3);
+        Hits(1);
         Assert.Equal("BlockBreak", Cue(se));
         Assert.False(block.gameObject.activeSelf);
         Assert.Equal(1, Count("Rubble(Clone)"));
