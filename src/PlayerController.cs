@@ -292,9 +292,8 @@ public class PlayerController : MonoBehaviour
                     kanryo = false;
                     now = false;
                 }
-                // The timer is reset to funbariTime here, not stopShootTime, whether or not the
-                // shot fired.
-                stopShootNowTime = funbariTime;
+                // The timer is reset to stopShootTime here whether or not the shot fired.
+                stopShootNowTime = stopShootTime;
                 anim.SetBool("ChangeHunbari", false);
 
             }

@@ -135,6 +135,7 @@ public class PlayerTests : GameTest
     [Fact]
     public void AnchorEndsOnReleaseOrAnEmptyGaugeAndWaitsForTheCooldown()
     {
+        player.stopShootTime = 1.5f;
         Engine.Step();
         Input.Press("mouse 1");
         Input.Press("joystick button 2");
@@ -143,6 +144,10 @@ public class PlayerTests : GameTest
         Engine.Step();
         Assert.Equal(0, Count("ChargeBullet(Clone)"));
         Assert.True(player.funbari);
+        Input.Press("joystick button 2");
+        Seconds(0.6f);
+        Assert.Equal("kanryo", Cue(se));
+        Input.Release("joystick button 2");
         Input.Release("mouse 1");
         Engine.Step();
         Assert.False(player.funbari);
