@@ -69,7 +69,7 @@ hitArea.transform.SetParent(enemy.transform);
 var appearance = area.AddComponent<Appearance>();
 appearance.EffectObject = Engine.Prefab(new GameObject("Effect"));
 Set(appearance, "SEsound", se);
-var attack = Make("EnemyAttack", "EnemyAttackArea", typeof(BoxCollider2D));
+var attack = Make("EnemyAttack", "EnemyAttackArea", typeof(BoxCollider2D), typeof(EnemyAttackPoint));
 var tearmarine = Make("Tearmarine", "Tearmarine", typeof(CircleCollider2D), typeof(Tearmarine));
 
 Engine.Step();

@@ -84,7 +84,7 @@ public class PlayerHp : MonoBehaviour
         {
             muteki = true;
             mutekiNowTime = 0;
-            canvas.gameObject.GetComponent<HpManager>().Hit(1);
+            canvas.gameObject.GetComponent<HpManager>().Hit(obj.GetComponent<EnemyAttackPoint>().attackPoint);
             anim.SetBool("Damage", true);
             Damage = true;
         }

@@ -11,7 +11,7 @@ public class HeartTests : GameTest
     public HeartTests()
     {
         se = Sound();
-        attack = Make("Attack", "EnemyAttackArea", typeof(BoxCollider2D));
+        attack = Make("Attack", "EnemyAttackArea", typeof(BoxCollider2D), typeof(EnemyAttackPoint));
         hearts = Hearts(se, Make("Canvas", "Canvas", typeof(Canvas), typeof(Animator)).transform);
         health = Health(se, hearts, Make("player", "Player", typeof(CircleCollider2D)));
         Engine.Step();
@@ -21,7 +21,7 @@ public class HeartTests : GameTest
     void Touch(GameObject item, string message = "OnTriggerEnter2D") => Engine.Contact(message, health.gameObject, item);
 
     [Fact]
-    public void EnemyAttacksTakeOneHeartAtATimeUntilGameOver()
+    public void EnemyAttacksTakeTheirAttackPointInHeartsUntilGameOver()
     {
         Assert.Equal(3, hearts.hpOnPanel.transform.childCount);
         Assert.Equal(3, hearts.hpOffPanel.transform.childCount);
@@ -32,10 +32,11 @@ public class HeartTests : GameTest
         var bar = hearts.shakeBars[4].transform;
         bar.localPosition = new Vector3(10, 20);
 
+        attack.GetComponent<EnemyAttackPoint>().attackPoint = 2;
         Touch(attack);
-        Assert.Equal(2, hearts.hp);
-        Assert.False(Lit(2));
-        Assert.True(Lit(1));
+        Assert.Equal(1, hearts.hp);
+        Assert.False(Lit(1));
+        Assert.True(Lit(0));
         Assert.Equal("PlayerDamage", Cue(se));
         Assert.True(health.anim.GetBool("Damage") && health.Damage);
         Engine.Step();
@@ -44,16 +45,13 @@ public class HeartTests : GameTest
         Assert.Equal(new Vector3(10, 20), bar.localPosition);
 
         Touch(attack, "OnCollisionEnter2D");
-        Assert.Equal(2, hearts.hp);
-        Seconds(5);
-        Assert.False(health.anim.GetBool("Damage"));
-        Touch(attack, "OnCollisionEnter2D");
-        Engine.Step();
         Assert.Equal(1, hearts.hp);
         Assert.False(hearts.Icon.activeSelf);
         Assert.True(hearts.DamageIcon.activeSelf);
-        Seconds(5.1f);
-        Touch(attack);
+        Seconds(5);
+        Assert.False(health.anim.GetBool("Damage"));
+        attack.GetComponent<EnemyAttackPoint>().attackPoint = 1;
+        Touch(attack, "OnCollisionEnter2D");
         Engine.Step();
         Assert.Equal(0, hearts.hp);
         Assert.True(hearts.GetComponent<Animator>().GetBool("GameOver"));
