@@ -55,8 +55,10 @@ public class OptionMenu : MonoBehaviour
             }
         }
 
-        // Runs while closed too, so the stick moves the highlight even when the panel is hidden.
-        ControllerSelect();
+        if (open)
+        {
+            ControllerSelect();
+        }
     }
 
     public void OpenMenu()

@@ -217,6 +217,9 @@ public class MenuTests : GameTest
         Set(option, "SEsound", se);
         Engine.Step();
         Assert.Equal(new Vector3(2.6f, 0.8f), option.active.transform.position);
+        Stick("JoystickVertical", 1);
+        Assert.Equal(0, option.buttonNum);
+        Assert.Null(Cue(se));
 
         Tap("escape");
         Assert.True(option.GetComponent<Animator>().GetBool("OptionOpen"));
