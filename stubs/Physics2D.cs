@@ -43,11 +43,10 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float angularVelocity;
-        public float mass = 1;
 
-        // A force acts over one physics step (Unity's default 0.02 s); an impulse at once.
+        // On a mass of 1, a force acts over one physics step (Unity's default 0.02 s); an impulse at once.
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += force * ((mode == ForceMode2D.Impulse ? 1 : 0.02f) / mass);
+            velocity += force * (mode == ForceMode2D.Impulse ? 1 : 0.02f);
     }
 
     public class Rigidbody : Component { }
