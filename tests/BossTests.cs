@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -89,7 +88,7 @@ public class BossTests : GameTest
         Seconds(0.2f);
         Assert.False(tako);
         Seconds(11.8f);
-        Assert.Equal("GameResult1", SceneManager.GetActiveScene().name);
+        Assert.Equal("GameResult1", Scene);
     }
 
     [Fact]
@@ -206,7 +205,7 @@ public class BossTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("Stage3DamageMedal"));
         Assert.Equal(0, PlayerPrefs.GetInt("TearmarineCount", -1));
         Seconds(12);
-        Assert.Equal("GameResult3", SceneManager.GetActiveScene().name);
+        Assert.Equal("GameResult3", Scene);
     }
 
     [Fact]
@@ -314,12 +313,12 @@ public class BossTests : GameTest
         Engine.Step();
         Engine.Contact("OnTriggerEnter2D", player, Make("Door", "Untagged", typeof(BoxCollider2D)));
         Engine.Step();
-        Assert.Equal("Stage1", SceneManager.GetActiveScene().name);
+        Assert.Equal("Stage1", Scene);
         medal.hissatumedal = 0;
         Engine.Contact("OnTriggerEnter2D", player, Make("BossStageSwitch", "Untagged", typeof(BoxCollider2D)));
         Engine.Step(3);
 
-        Assert.Equal("Stage1 Boss", SceneManager.GetActiveScene().name);
+        Assert.Equal("Stage1 Boss", Scene);
         Assert.Equal(42, PlayerPrefs.GetInt("TearmarineCountBoss"));
         var canvas = GameObject.FindWithTag("Canvas");
         Assert.NotSame(medal.gameObject, canvas);

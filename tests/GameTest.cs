@@ -13,6 +13,9 @@ public abstract class GameTest : IDisposable
 
     public virtual void Dispose() => Assert.Empty(Engine.Errors);
 
+    protected static GameObject Selected => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+    protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
     /// <summary>An object as a scene holds it, with its tag and components.</summary>
     protected static GameObject Make(string name, string tag = "Untagged", params Type[] components) =>
         new GameObject(name, components) { tag = tag };

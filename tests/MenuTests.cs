@@ -1,13 +1,9 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : GameTest
 {
-    static GameObject Selected => EventSystem.current.currentSelectedGameObject;
-    static string Scene => SceneManager.GetActiveScene().name;
 
     [Fact]
     public void TitlePlaysItsSoundsAndLeavesOnAKeyOnceTheIntroAllowsIt()

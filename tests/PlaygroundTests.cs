@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class PlaygroundTests : GameTest
@@ -126,13 +125,13 @@ public class PlaygroundTests : GameTest
         var load = Make("Loader").AddComponent<LoadLevelAction>();
         Assert.True(load.ExecuteAction(null));
         Engine.Step();
-        Assert.Equal("Level1", SceneManager.GetActiveScene().name);
+        Assert.Equal("Level1", Scene);
         Assert.False(load);
         load = Make("Loader").AddComponent<LoadLevelAction>();
         load.levelName = "Level2";
         load.ExecuteAction(null);
         Engine.Step();
-        Assert.Equal("Level2", SceneManager.GetActiveScene().name);
+        Assert.Equal("Level2", Scene);
     }
 
     [Fact]

@@ -172,9 +172,9 @@ public class ProgressTests : GameTest
         Engine.Contact("OnTriggerEnter2D", goal.gameObject, player);
         Assert.Equal(CriAtomSource.Status.Stop, jingle.status);
         Seconds(11.9f);
-        Assert.Equal("Stage3", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("Stage3", Scene);
         Seconds(0.1f);
-        Assert.Equal("GameResult2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("GameResult2", Scene);
     }
 
     [Fact]

@@ -1,14 +1,10 @@
 using Cinemachine;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 public class ScreenTests : GameTest
 {
-    static GameObject Selected => EventSystem.current.currentSelectedGameObject;
-    static string Scene => SceneManager.GetActiveScene().name;
     static GameObject Button(string name) => Make(name, "Untagged", typeof(Button));
     static Image Image(string name) => Make(name).AddComponent<Image>();
 
