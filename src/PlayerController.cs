@@ -257,7 +257,7 @@ public class PlayerController : MonoBehaviour
             }
             //バブルを飛ばす
             //ただし溜めの充填が半分程度の時点で放してしまうと溜めをキャンセルして以下の処理となる。
-            if (Input.GetKeyUp("joystick button 2") || Input.GetMouseButtonUp(0))
+            if (Input.GetKeyUp((KeyCode.Z)) || Input.GetKeyUp("joystick button 2") || Input.GetMouseButtonUp(0))
             {
                 // Releasing before the charge is ready only resets the timer below without firing.
                 if (stopShootNowTime < shootTimeOver)

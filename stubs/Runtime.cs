@@ -31,6 +31,7 @@ namespace UnityEngine
         public static bool GetKeyDown(string key) => down.Contains(key);
         public static bool GetKeyDown(KeyCode key) => GetKeyDown(Name(key));
         public static bool GetKeyUp(string key) => up.Contains(key);
+        public static bool GetKeyUp(KeyCode key) => GetKeyUp(Name(key));
         public static bool GetMouseButton(int button) => GetKey("mouse " + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown("mouse " + button);
         public static bool GetMouseButtonUp(int button) => GetKeyUp("mouse " + button);

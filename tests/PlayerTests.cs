@@ -130,6 +130,15 @@ public class PlayerTests : GameTest
         Assert.True(player.Hunbari.GetComponent<Image>().fillAmount > 0.9f);
         Seconds(0.2f);
         Assert.False(player.Hunbari.activeSelf);
+
+        Input.Release("mouse 1");
+        Engine.Step();
+        Input.Press("mouse 1");
+        Input.Press("z");
+        Seconds(1.1f);
+        Input.Release("z");
+        Engine.Step();
+        Assert.Equal(2, Count("ChargeBullet(Clone)"));
     }
 
     [Fact]
