@@ -51,8 +51,7 @@ public class PauseMenu : MonoBehaviour
         //ポーズ画面の表示
         if (!isPause)
         {
-            // Either key toggles pause, so pressing it in the sound submenu resumes while
-            // MusicTrue stays true.
+            // Either key toggles pause; pressing it in the sound submenu resumes and closes it.
             if (Input.GetKeyDown("joystick button 9") || Input.GetKeyDown(KeyCode.Escape))
             {
                 Pause();
@@ -118,6 +117,7 @@ public class PauseMenu : MonoBehaviour
     //ポーズメニューを閉じる
     public void GameReStart()
     {
+        EndMusicMenue();
         player.gameObject.SetActive(true);
         enemy.gameObject.SetActive(true);
         pauseMenu.gameObject.SetActive(false);

@@ -62,6 +62,11 @@ public class ScreenTests : GameTest
         Assert.Equal(0.02f, pause.BGMSlider.value, 4);
         Stick("JoystickVertical", 1);
         Assert.Same(pause.SESlider.gameObject, Selected);
+        Tap("escape");
+        Assert.False(pause.musicMenu.gameObject.activeSelf || pause.MusicTrue);
+        Tap("escape");
+        Tap("joystick button 2");
+        Assert.True(pause.musicMenu.gameObject.activeSelf);
         Tap("joystick button 1");
         Assert.True(pause.pauseMenu.gameObject.activeSelf);
         Assert.False(pause.musicMenu.gameObject.activeSelf);
