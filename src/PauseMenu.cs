@@ -177,11 +177,13 @@ public class PauseMenu : MonoBehaviour
     /// </summary>
     private int buttonNum = 1;
     public int MbuttonNum = 1;
+    // The stick's vertical value last frame: a held stick moves the selection once.
+    private float lastVertical;
 
     private void ControllerSelect()
     {
         // Up increases the index; the menu ends at 2 and the submenu at 1.
-        if (Input.GetAxis("JoystickVertical") > 0.8)
+        if (Input.GetAxis("JoystickVertical") > 0.8 && lastVertical <= 0.8)
         {
             if (MusicTrue == false)
             {
@@ -206,7 +208,7 @@ public class PauseMenu : MonoBehaviour
             }
         }
 
-        if (Input.GetAxis("JoystickVertical") < -0.8)
+        if (Input.GetAxis("JoystickVertical") < -0.8 && lastVertical >= -0.8)
         {
             if (MusicTrue == false)
             {
@@ -230,6 +232,7 @@ public class PauseMenu : MonoBehaviour
                 }
             }
         }
+        lastVertical = Input.GetAxis("JoystickVertical");
 
         if (Input.GetAxis("JoystickHorizontal") > 0.8 && MusicTrue == true)
         {

@@ -38,11 +38,11 @@ public abstract class GameTest : IDisposable
         Input.Release(key);
     }
 
-    /// <summary>Holds the stick on one axis for one frame.</summary>
-    protected static void Stick(string axis, float value)
+    /// <summary>Holds the stick on one axis for some frames, one by default.</summary>
+    protected static void Stick(string axis, float value, int frames = 1)
     {
         Input.SetAxis(axis, value);
-        Engine.Step();
+        Engine.Step(frames);
         Input.SetAxis(axis, 0);
     }
 

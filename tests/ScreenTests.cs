@@ -71,7 +71,9 @@ public class ScreenTests : GameTest
         Assert.True(pause.pauseMenu.gameObject.activeSelf);
         Assert.False(pause.musicMenu.gameObject.activeSelf);
 
-        Stick("JoystickVertical", -1);
+        Stick("JoystickVertical", -1, 3);
+        Assert.Same(pause.tryButton, Selected);
+        Engine.Step();
         Stick("JoystickVertical", -1);
         Assert.Same(pause.retireButton, Selected);
         Tap("joystick button 2");
