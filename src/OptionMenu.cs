@@ -19,6 +19,8 @@ public class OptionMenu : MonoBehaviour
     private bool open = false;
 
     public int buttonNum = 0;
+    // The stick's vertical value last frame: a held stick moves the selection once.
+    private float lastVertical;
 
     [SerializeField]
     private ADXSESound SEsound;
@@ -130,9 +132,7 @@ public class OptionMenu : MonoBehaviour
     /// </summary>
     private void ControllerSelect()
     {
-        // No edge detection, so a held stick moves one step each frame and can pass several items
-        // quickly.
-        if (Input.GetAxis("JoystickVertical") > 0.8)
+        if (Input.GetAxis("JoystickVertical") > 0.8 && lastVertical <= 0.8)
         {
             if (buttonNum == 0)
             {
@@ -161,7 +161,7 @@ public class OptionMenu : MonoBehaviour
             }
         }
 
-        if (Input.GetAxis("JoystickVertical") < -0.8)
+        if (Input.GetAxis("JoystickVertical") < -0.8 && lastVertical >= -0.8)
         {
             if (buttonNum == 4)
             {
@@ -189,6 +189,7 @@ public class OptionMenu : MonoBehaviour
                 SEsound.Play("SystemSE_Move");
             }
         }
+        lastVertical = Input.GetAxis("JoystickVertical");
 
         if (Input.GetAxis("JoystickHorizontal") > 0.8)
         {

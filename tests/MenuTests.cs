@@ -225,7 +225,8 @@ public class MenuTests : GameTest
         Assert.Same(option.back, Selected);
         Stick("JoystickVertical", -1);
         Assert.Same(option.mouse, Selected);
-        Stick("JoystickVertical", -1);
+        Engine.Step();
+        Stick("JoystickVertical", -1, 3);
         Assert.Same(option.BGMSlider.gameObject, Selected);
         option.MouseOn();
         Assert.Equal(0, PlayerPrefs.GetInt("Controller", -1));
