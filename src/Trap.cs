@@ -19,7 +19,8 @@ public class Trap : MonoBehaviour
     void Update()
     {
         //Zキーが入力されたら
-        if (Input.GetKeyDown(KeyCode.Z) || Input.GetKeyDown("joystick button 2"))
+        // Presses count only while caught, so Restart runs only for a caught player.
+        if (DamageTime && (Input.GetKeyDown(KeyCode.Z) || Input.GetKeyDown("joystick button 2")))
         {
             //変数countをプラス
             count++;
@@ -69,7 +70,6 @@ public class Trap : MonoBehaviour
 
     void Restart()
     {
-        // Re-enables control even if the player was never caught.
         Con.enabled = true;
         count = 0;
 

@@ -92,7 +92,8 @@ public class HeartTests : GameTest
         var controller = Player(se, Score(se));
         var trap = Make("Trap", "Untagged", typeof(BoxCollider2D)).AddComponent<Trap>();
         trap.Con = controller;
-        Engine.Step();
+        Tap("z");
+        Tap("z");
         Engine.Contact("OnTriggerEnter2D", trap.gameObject, Make("Okutan", "Okutan", typeof(BoxCollider2D)));
         Assert.False(controller.enabled);
         Tap("z");
