@@ -31,9 +31,8 @@ public class EnemyScript : MonoBehaviour
         {
             Vector2 target = player.transform.position;
             float step = 0.05f;
-            // Moves 0.05 units per frame toward the player, from this child's position but applied
-            // to the parent.
-            Fish.transform.position = Vector2.MoveTowards(transform.position, target, step);
+            // Moves the parent 0.05 units per frame toward the player.
+            Fish.transform.position = Vector2.MoveTowards(Fish.transform.position, target, step);
         }
     }
 

@@ -117,6 +117,7 @@ public class EnemyTests : GameTest
         var body = Child("Body", root, typeof(SpriteRenderer), typeof(Animator));
         Child("Sprite", body);
         var detector = Child("Detector", body, typeof(CircleCollider2D)).AddComponent<EnemyScript>();
+        detector.transform.localPosition = new Vector3(-0.5f, 0);
         var walker = body.AddComponent<Itaroku>();
         walker.moveSpeed = -0.1f;
         Engine.Step();
