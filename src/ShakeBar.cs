@@ -7,14 +7,17 @@ using UnityEngine;
 /// </summary>
 public class ShakeBar : MonoBehaviour
 {
+    // The rest position, saved by the first of overlapping shakes and put back by the last.
+    Vector3 pos;
+    int shakes;
+
     public void Shake(float duration, float magnitude)//HP減少に使う変数
     {
         StartCoroutine(DoShake(duration, magnitude));
     }
     IEnumerator DoShake(float duration, float magnitude)
     {
-        // The start position is saved so the offsets never add up.
-        Vector3 pos = transform.localPosition;
+        if (shakes++ == 0) pos = transform.localPosition;
         float elapsed = 0f;
 
         while (elapsed < duration)
@@ -33,7 +36,7 @@ public class ShakeBar : MonoBehaviour
         }
 
         // Not reached if the coroutine is stopped or the object disabled, which leaves the bar
-        // offset.
-        transform.localPosition = pos;
+        // offset and the count of shakes up.
+        if (--shakes == 0) transform.localPosition = pos;
     }
 }

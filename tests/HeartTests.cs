@@ -41,6 +41,7 @@ public class HeartTests : GameTest
         Assert.True(health.anim.GetBool("Damage") && health.Damage);
         Engine.Step();
         Assert.NotEqual(new Vector3(10, 20), bar.localPosition);
+        hearts.shakeBars[4].Shake(0.5f, 5.25f);
         Seconds(0.6f);
         Assert.Equal(new Vector3(10, 20), bar.localPosition);
 
