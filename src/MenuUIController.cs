@@ -319,7 +319,8 @@ public class MenuUIController : MonoBehaviour
             {
                 iconNumber[i].SetActive(true);
                 iconNumberSpeechBubble[i].SetActive(true);
-                stageTheDetails[i].SetActive(true);
+                // Only the chosen stage's details, as stageSelect shows them.
+                stageTheDetails[i].SetActive(i == countNow);
 
                 Debug.Log(clearStage + " : " + PlayerPrefs.GetInt(clearStage));
 

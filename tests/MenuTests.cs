@@ -105,6 +105,9 @@ public class MenuTests : GameTest
         Assert.Equal(1, animator.GetInteger("StageNumber"));
         Assert.True(DetailsOnlyFor(ui, 1));
         Assert.Equal("kettei", Cue(se));
+        PlayerPrefs.SetInt("StageClearFlag2", 1);
+        Engine.Step();
+        Assert.True(DetailsOnlyFor(ui, 1));
         Tap("joystick button 1");
         Assert.False(animator.GetBool("StageClick"));
         Assert.Equal("SystemSE_Back", Cue(se));
