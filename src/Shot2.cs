@@ -64,7 +64,7 @@ public class Shot2 : MonoBehaviour
             nowTime = 0.0f;
             
             GameObject _bullet = Instantiate(bullet) as GameObject;
-            Vector2 _AddForce = transform.forward * speed;
+            Vector2 _AddForce = transform.right * speed;
             _bullet.GetComponent<Rigidbody2D>().AddForce(_AddForce);
             _bullet.transform.position = cube.position;
             _bullet.transform.rotation = transform.rotation;

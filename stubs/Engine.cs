@@ -170,7 +170,7 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles => rotation.eulerAngles;
-        public Vector3 right { set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
+        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
         public Vector3 forward => rotation * Vector3.forward;
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         public void Translate(Vector3 translation) => position += rotation * translation;

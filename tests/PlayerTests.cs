@@ -92,7 +92,9 @@ public class PlayerTests : GameTest
         shot.testPlayer = Make("TestPlayer");
         Engine.Step();
         Tap("z");
-        Assert.Equal(new Vector3(3, 1), GameObject.Find("Shot(Clone)").transform.position);
+        var bullet = GameObject.Find("Shot(Clone)");
+        Assert.Equal(new Vector3(3, 1), bullet.transform.position);
+        Assert.True(bullet.GetComponent<Rigidbody2D>().velocity.x > 0 && shot.cube.GetComponent<Rigidbody2D>().velocity.x < 0);
         Engine.Step(5);
         Assert.True(shot.testPlayer.transform.position.x < 0);
     }
