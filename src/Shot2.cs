@@ -20,9 +20,9 @@ public class Shot2 : MonoBehaviour
     void Start()
     {
         reaction = false;
-        // Uses the first frame's deltaTime, so the per-frame slowdown depends on that frame's
-        // length; at 10 speed, 2 s timeout and 0.016 s it is 0.08 per frame.
-        reactionSave = (reactionSpeed/timeOut) * Time.deltaTime;
+        // Slowdown per second, taken each frame times its deltaTime, so the recoil runs down over
+        // timeOut at any frame rate; at 10 speed and 2 s timeout it is 5 per second.
+        reactionSave = reactionSpeed/timeOut;
         reactionNowSpeed = reactionSpeed;
     }
 
@@ -33,7 +33,7 @@ public class Shot2 : MonoBehaviour
             float radian = transform.eulerAngles.z * Mathf.Deg2Rad; // 角度をラジアンに変換
             Vector3 dir = new Vector3(Mathf.Cos(radian), Mathf.Sin(radian), 0); // 反射方向
 
-                reactionNowSpeed -= reactionSave;
+                reactionNowSpeed -= reactionSave * Time.deltaTime;
                 testPlayer.transform.position -= dir * Time.deltaTime *reactionNowSpeed;
 
 

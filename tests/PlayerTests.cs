@@ -90,13 +90,17 @@ public class PlayerTests : GameTest
         shot.cube = Make("Cube", "Untagged", typeof(Rigidbody2D)).transform;
         shot.cube.position = new Vector3(3, 1);
         shot.testPlayer = Make("TestPlayer");
+        Time.timeScale = 5;
         Engine.Step();
+        Time.timeScale = 1;
         Tap("z");
         var bullet = GameObject.Find("Shot(Clone)");
         Assert.Equal(new Vector3(3, 1), bullet.transform.position);
         Assert.True(bullet.GetComponent<Rigidbody2D>().velocity.x > 0 && shot.cube.GetComponent<Rigidbody2D>().velocity.x < 0);
         Engine.Step(5);
         Assert.True(shot.testPlayer.transform.position.x < 0);
+        Seconds(0.9f);
+        Assert.Equal(5, shot.reactionNowSpeed, 2);
     }
 
     [Fact]
