@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class AlfredChangeBGM : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
     public GameObject alfredSecond;
     // Start is called before the first frame update
     void Start()

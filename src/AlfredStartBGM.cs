@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class AlfredStartBGM : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
     public GameObject alfredSecond;
     private bool BGM2Switch;
     // Start is called before the first frame update

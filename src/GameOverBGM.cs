@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class GameOverBGM : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
     [SerializeField] private HpManager hpManager;
     private bool GameOver;
     // Start is called before the first frame update

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Stage1BossBGMStop : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
     [SerializeField] private HpManager hpManager;
     private bool GameOver; //G
     [SerializeField] private TakoTsuboHit TakoTsuboHit;

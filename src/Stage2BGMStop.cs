@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Stage2BGMStop : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
     [SerializeField] private HpManager hpManager;
     private bool GameOver ;
     private bool GameClear; //G

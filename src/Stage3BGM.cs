@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Stage3BGM : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
 
     // Start is called before the first frame update
     void Start()

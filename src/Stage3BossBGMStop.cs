@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Stage3BossBGMStop : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
     private bool GameClear; //G
     [SerializeField] private UmoleBots umoleBots;
     [SerializeField] private HpManager hpManager;

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class Stage3GameClearBGM : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
     private bool GameClear; //G
     [SerializeField] private UmoleBots umoleBots;
     [SerializeField] private string SceneName = "GameResult3";

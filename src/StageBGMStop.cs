@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class StageBGMStop : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
     [SerializeField] private HpManager hpManager;
     private bool GameOver; //G
     // Start is called before the first frame update

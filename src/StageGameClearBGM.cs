@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class StageGameClearBGM : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
     [SerializeField] private string SceneName = "GameResult2";
     /// <summary>
     /// Public so ImportCsv2, ImportCsv4, ImportCsv5 and TearmarineImportCsv can save on clear.

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class TitleBGM : MonoBehaviour
 {
-    static CriAtomSource source;
+    CriAtomSource source;
     float time = 0;
     bool SoundSwitch;
     bool SESwitch; //オープニングSE用
