@@ -47,8 +47,8 @@ public class change : MonoBehaviour
         {
             MainSpriteRenderer.sprite = leftSprite;
         }
-        // Full left with v at zero falls past both checks above and is caught here.
-        if ( h == -1.0f )
+        // Left with v at zero falls past both checks above and is caught here.
+        if ( h < 0.0f )
         {
             MainSpriteRenderer.sprite = leftSprite;
         }

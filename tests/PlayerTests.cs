@@ -77,8 +77,6 @@ public class PlayerTests : GameTest
         Axes(0.5f, 0);
         Assert.Same(look.rightSprite, sprite.sprite);
         Axes(-0.5f, 0);
-        Assert.Same(look.rightSprite, sprite.sprite);
-        Axes(-1, 0);
         Assert.Same(look.leftSprite, sprite.sprite);
     }
 
