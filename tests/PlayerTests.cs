@@ -88,7 +88,7 @@ public class PlayerTests : GameTest
         shot.cube = Make("Cube", "Untagged", typeof(Rigidbody2D)).transform;
         shot.cube.position = new Vector3(3, 1);
         shot.testPlayer = Make("TestPlayer");
-        Time.timeScale = 5;
+        Time.timeScale = 5; // a long first frame, 0.1 s
         Engine.Step();
         Time.timeScale = 1;
         Tap("z");
