@@ -39,6 +39,6 @@ public class ADXSESound : MonoBehaviour
     }
     public void OnSEVolSliderChanged()
     {
-        atomSource.volume = (float)SEVolSlider.value;
+        atomSource.volume = SEVolSlider.value;
     }
 }

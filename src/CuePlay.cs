@@ -19,6 +19,6 @@ public class CuePlay : MonoBehaviour
     {
         // Slider range is passed through unchanged, so the slider's min and max must suit the
         // source volume range.
-        atomSrc.volume = (float)BGMVolSlider.value;
+        atomSrc.volume = BGMVolSlider.value;
     }
 }

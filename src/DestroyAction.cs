@@ -20,7 +20,7 @@ public class DestroyAction : Action {
         {
 			// The effect spawns at the collided object when the target is ObjectThatCollided and
 			// that object exists. Otherwise it spawns at this object.
-			GameObject instance = (GameObject)Object.Instantiate(deathEffect);
+			GameObject instance = Object.Instantiate(deathEffect);
 			Vector3 deathPosition = otherObject == null ? transform.position : otherObject.transform.position;
 			instance.transform.position = target == Enums.Targets.ObjectThatCollided ? deathPosition : transform.position;
         }

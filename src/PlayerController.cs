@@ -268,7 +268,7 @@ public class PlayerController : MonoBehaviour
 
                     stopShootNowTime = stopShootTime;
                     SE_sound.Play("PlayerAccumulateShoot");
-                    GameObject bullet = Instantiate(stopShootBullet)as GameObject;
+                    GameObject bullet = Instantiate(stopShootBullet);
                     force = shootPos.transform.forward * speed;
                     bullet.GetComponent<Rigidbody2D>().AddForce(force);
                     bullet.transform.position = transform.position;
@@ -368,7 +368,7 @@ public class PlayerController : MonoBehaviour
             reactionNowTime = 0;
             //プレイヤーのGameObjectを元に弾を生成
 
-            GameObject bullet = Instantiate(this.bullet)as GameObject;
+            GameObject bullet = Instantiate(this.bullet);
             force = shootPos.transform.forward * speed;
             bullet.GetComponent<Rigidbody2D>().AddForce(force);
             bullet.transform.position = transform.position;
@@ -413,7 +413,7 @@ public class PlayerController : MonoBehaviour
         // count depends on frame rate.
         if (0 < LaserTime && LaserTime < 1)
         {
-            GameObject bullet = Instantiate(this.Laserbullet)as GameObject;
+            GameObject bullet = Instantiate(this.Laserbullet);
             force = shootPos.transform.forward * speed;
             bullet.GetComponent<Rigidbody2D>().AddForce(force);
             bullet.transform.position = transform.position;

@@ -63,7 +63,7 @@ public class Shot2 : MonoBehaviour
             reactionNowSpeed = reactionSpeed;
             nowTime = 0.0f;
             
-            GameObject _bullet = Instantiate(bullet) as GameObject;
+            GameObject _bullet = Instantiate(bullet);
             Vector2 _AddForce = transform.right * speed;
             _bullet.GetComponent<Rigidbody2D>().AddForce(_AddForce);
             _bullet.transform.position = cube.position;
