@@ -26,20 +26,20 @@ public class BossStageSwitch : MonoBehaviour
     void GameSceneLoaded(Scene next, LoadSceneMode mode)
     {
         // The new scene's Canvas must carry TearmarineScore, Medal and HpManager.
-        var A = GameObject.FindWithTag("Canvas").GetComponent<TearmarineScore>();
-        var B = GameObject.FindWithTag("Canvas").GetComponent<Medal>();
-        var C = GameObject.FindWithTag("Canvas").GetComponent<HpManager>();
+        var nextScore = GameObject.FindWithTag("Canvas").GetComponent<TearmarineScore>();
+        var nextMedal = GameObject.FindWithTag("Canvas").GetComponent<Medal>();
+        var nextHpManager = GameObject.FindWithTag("Canvas").GetComponent<HpManager>();
         // The old scene's objects are still readable here because the handler runs right after
         // load.
-        C.hp = hpManager.hp;
+        nextHpManager.hp = hpManager.hp;
 
-        A.score_num = (int)(score.ScoreSlider.value);
+        nextScore.score_num = (int)(score.ScoreSlider.value);
         // Score is stored in PlayerPrefs as well as set on the new canvas.
-        PlayerPrefs.SetInt("TearmarineCountBoss", A.score_num);
+        PlayerPrefs.SetInt("TearmarineCountBoss", nextScore.score_num);
 
-        B.hissatumedal = medal.hissatumedal;
-        B.damagemedal = medal.damagemedal;
-        Debug.Log(A.score_num);
+        nextMedal.hissatumedal = medal.hissatumedal;
+        nextMedal.damagemedal = medal.damagemedal;
+        Debug.Log(nextScore.score_num);
         SceneManager.sceneLoaded -= GameSceneLoaded;
     }
 }
