@@ -8,16 +8,16 @@ using UnityEngine.UI;
 public class Mune : MonoBehaviour
 {
 
-    private Button cube;
-    private Button sphere;
-    private Button cylinder;
+    private Button firstButton;
+    private Button secondButton;
+    private Button thirdButton;
 
     private void Start()
     {
-        cube = GameObject.Find("/Canvas/Button").GetComponent<Button>();
-        sphere = GameObject.Find("/Canvas/Button (1)").GetComponent<Button>();
-        cylinder = GameObject.Find("/Canvas/Button (2)").GetComponent<Button>();
+        firstButton = GameObject.Find("/Canvas/Button").GetComponent<Button>();
+        secondButton = GameObject.Find("/Canvas/Button (1)").GetComponent<Button>();
+        thirdButton = GameObject.Find("/Canvas/Button (2)").GetComponent<Button>();
 
-        cube.Select();
+        firstButton.Select();
     }
 }
